@@ -8,11 +8,15 @@ namespace Utilities.Extensions
     {
         protected override WebRequest GetWebRequest(Uri address)
         {
-            HttpWebRequest __Request = base.GetWebRequest(address) as HttpWebRequest;
-            __Request.AutomaticDecompression =
-                DecompressionMethods.Deflate | DecompressionMethods.GZip;
-            __Request.Timeout = Timeout.Infinite;
-            return __Request;
+            WebRequest __WebRequest = base.GetWebRequest(address);
+            HttpWebRequest __Request = __WebRequest as HttpWebRequest;
+            if (__Request != null)
+            {
+                __Request.AutomaticDecompression =
+                    DecompressionMethods.Deflate | DecompressionMethods.GZip;
+                __Request.Timeout = Timeout.Infinite;
+            }
+            return __WebRequest;
         }
     }
 }
