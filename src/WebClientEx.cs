@@ -8,15 +8,15 @@ namespace Utilities.Extensions
     {
         protected override WebRequest GetWebRequest(Uri address)
         {
-            WebRequest __WebRequest = base.GetWebRequest(address);
-            HttpWebRequest __Request = __WebRequest as HttpWebRequest;
-            if (__Request != null)
+            WebRequest webRequest = base.GetWebRequest(address);
+            HttpWebRequest httpRequest = webRequest as HttpWebRequest;
+            if (httpRequest != null)
             {
-                __Request.AutomaticDecompression =
+                httpRequest.AutomaticDecompression =
                     DecompressionMethods.Deflate | DecompressionMethods.GZip;
-                __Request.Timeout = Timeout.Infinite;
+                httpRequest.Timeout = Timeout.Infinite;
             }
-            return __WebRequest;
+            return webRequest;
         }
     }
 }
